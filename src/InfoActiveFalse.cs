@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class InfoActiveFalse : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+}
