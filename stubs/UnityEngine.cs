@@ -89,18 +89,13 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls the named method, with value when it takes one, on each script of this object that
-        /// has it. Writes a line when none has it, as the engine does.
+        /// has it.
         /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
-            bool received = false;
             foreach (var script in GetComponents<MonoBehaviour>())
             {
-                received |= script.Call(methodName, value);
-            }
-            if (!received)
-            {
-                Debug.Log("SendMessage " + methodName + " has no receiver!");
+                script.Call(methodName, value);
             }
         }
 
@@ -203,22 +198,17 @@ namespace UnityEngine
 
         // Calls a method of any access by name, as the engine does for the lifecycle and
         // SendMessage. An exception is written out and the frame goes on, as in the engine.
-        internal bool Call(string methodName, object value = null)
+        internal void Call(string methodName, object value = null)
         {
             var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (method == null)
-            {
-                return false;
-            }
             try
             {
-                method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { value }, null);
+                method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { value }, null);
             }
             catch (Exception e)
             {
                 Debug.Log(e.GetType().Name + ": " + e.Message);
             }
-            return true;
         }
     }
 
