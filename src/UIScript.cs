@@ -335,8 +335,9 @@ public class UIScript : MonoBehaviour
 
     void Update()
     {
-        // Escape only sets timeScale back to 1. It does not close any open dialog.
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // Escape only sets timeScale back to 1, and not once the level is won or lost. It does not
+        // close any open dialog.
+        if (Input.GetKeyDown(KeyCode.Escape) && !dia_success.activeSelf && !dia_failed.activeSelf)
         {
             BtnOk();
         }

@@ -43,7 +43,7 @@ public class RuleTests : Session
     {
         var ui = Play(7, "kill Enemy1", "kill Enemy2", "wait 2");
         Assert.False(ui.dia_success.activeSelf);
-        Do("kill Tank1", "wait 1", "press escape", "wait 2");
+        Do("kill Tank1", "wait 1", "click BtnOk", "wait 2");
         Assert.Equal(200, PlayerPrefs.GetInt("Cash"));
     }
 
@@ -64,7 +64,7 @@ public class RuleTests : Session
     [Fact]
     public void SecondBriefcaseContactQueuesNothing()
     {
-        Play(7, "enter Briefcase", "enter Briefcase", "wait 1", "press escape", "wait 2");
+        Play(7, "enter Briefcase", "enter Briefcase", "wait 1", "click BtnOk", "wait 2");
         Assert.Equal(200, PlayerPrefs.GetInt("Cash"));
     }
 
