@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Per-scene mission controller. It picks the time limit and reward from the scene's build index,
+/// Per-scene mission controller. It picks the time limit and score from the scene's build index,
 /// counts down, and shows the success, fail and pause dialogs.
 /// </summary>
 public class UIScript : MonoBehaviour
@@ -31,9 +31,9 @@ public class UIScript : MonoBehaviour
     int cashCounter;
     int howManyCash;
     Vector3 dollarPrePos;
-    bool dollarCheck;
+    bool dollarFlying;
 
-    AsyncOperation ao;
+    AsyncOperation loadOperation;
     public GameObject loadingScreenBG;
     public Image fillImage;
 
@@ -54,7 +54,7 @@ public class UIScript : MonoBehaviour
         howManyCash = 0;
         loadingScreenBG.SetActive(false);
         dollarImage.SetActive(false);
-        dollarCheck = false;
+        dollarFlying = false;
         // Kept so DollarMethod can put the image back where it started after it has flown to
         // dia_cash.
         dollarPrePos = dollarImage.transform.position;
@@ -354,7 +354,7 @@ public class UIScript : MonoBehaviour
         levelTimeText.text = ((int)levelTime).ToString();
 
 
-        if (dollarCheck)
+        if (dollarFlying)
         {
             // Each frame moves a fraction deltaTime*1.5 of the remaining way, easing toward the
             // cash dialog. At 60 fps that is about 2.5% per frame.
@@ -456,28 +456,28 @@ public class UIScript : MonoBehaviour
         LoadTheLevel(2);
     }
 
-    public void LoadTheLevel(int a)
+    public void LoadTheLevel(int sceneIndex)
     {
         // The loading screen is shown before loading starts so it covers the scene for the whole
         // load.
         loadingScreenBG.gameObject.SetActive(true);
         fillImage.gameObject.SetActive(true);
 
-        StartCoroutine(LoadLevelWithRealProgressBar(a));
+        StartCoroutine(LoadLevelWithRealProgressBar(sceneIndex));
 
     }
 
-    IEnumerator LoadLevelWithRealProgressBar(int a)
+    IEnumerator LoadLevelWithRealProgressBar(int sceneIndex)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        loadOperation = SceneManager.LoadSceneAsync(sceneIndex);
         // Activation is allowed, so the scene switches as soon as loading finishes. While
         // activating, progress holds at 0.9, which is why 0.9 is drawn as a full bar.
-        ao.allowSceneActivation = true;
-        while (!ao.isDone)
+        loadOperation.allowSceneActivation = true;
+        while (!loadOperation.isDone)
         {
-            fillImage.fillAmount = ao.progress;
+            fillImage.fillAmount = loadOperation.progress;
 
-            if (ao.progress == 0.9f)
+            if (loadOperation.progress == 0.9f)
             {
                 fillImage.fillAmount = 1.0f;
 
@@ -494,7 +494,7 @@ public class UIScript : MonoBehaviour
     public void GiveCash()
     {
         dollarImage.gameObject.SetActive(true);
-        dollarCheck = true;
+        dollarFlying = true;
         Invoke("DollarMethod", 2f);
     }
 
@@ -505,15 +505,15 @@ public class UIScript : MonoBehaviour
         howManyCash = 10;
         PlayerPrefs.SetInt("Cash", (PlayerPrefs.GetInt("Cash") + howManyCash));
 
-        dollarCheck = false;
+        dollarFlying = false;
         dollarImage.transform.position = dollarPrePos;
         dollarImage.gameObject.SetActive(false);
     }
 
 
-    public void ShowInfo(string t, float time)
+    public void ShowInfo(string message, float time)
     {
-        infoText.text = t;
+        infoText.text = message;
         infoDia.SetActive(true);
         // Each call schedules its own hide. An earlier message's timer can therefore hide a later
         // message early.
