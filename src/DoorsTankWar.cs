@@ -32,31 +32,31 @@ public class DoorsTankWar : MonoBehaviour {
 
     void OpenFirstGate()
     {
-        foreach (var a in gate1)
+        foreach (var gate in gate1)
         {
             // Each Animator needs an "open" trigger parameter.
-            a.SetTrigger("open");
+            gate.SetTrigger("open");
         }
     }
     void CloseFirstGate()
     {
-        foreach (var a in gate1)
+        foreach (var gate in gate1)
         {
-            a.SetTrigger("close");
+            gate.SetTrigger("close");
         }
     }
     void OpenSecondGate()
     {
-        foreach (var a in gate2)
+        foreach (var gate in gate2)
         {
-            a.SetTrigger("open");
+            gate.SetTrigger("open");
         }
     }
     void CloseSecondGate()
     {
-        foreach (var a in gate2)
+        foreach (var gate in gate2)
         {
-            a.SetTrigger("close");
+            gate.SetTrigger("close");
         }
     }
 }

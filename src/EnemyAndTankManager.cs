@@ -6,12 +6,12 @@ public class EnemyAndTankManager : MonoBehaviour
     public string whatTag;
     public string tankTag;
     float time;
-    bool check;
+    bool done;
 
     void Start()
     {
         time = 1;
-        check = false;
+        done = false;
     }
 
     void Update()
@@ -19,14 +19,14 @@ public class EnemyAndTankManager : MonoBehaviour
         // Polls about every 0.9 seconds: the timer runs from 1 down to below 0.1, then resets.
         time -= Time.deltaTime;
 
-        if (time < 0.1f && !check)
+        if (time < 0.1f && !done)
         {
             time = 1;
             // Only active tagged objects count. Success fires once when neither tag has any left,
-            // and check ends polling.
+            // and done ends polling.
             if (GameObject.FindGameObjectsWithTag(whatTag).Length < 1 && GameObject.FindGameObjectsWithTag(tankTag).Length < 1)
             {
-                check = true;
+                done = true;
                 GameObject.FindGameObjectWithTag("Canvas").GetComponent<UIScript>().Dia_Success();
             }
         }

@@ -5,14 +5,14 @@ public class EnemyManagerWithKey : MonoBehaviour
     public string whatTag;
 
     float time;
-    bool check;
+    bool keyShown;
 
     public GameObject key;
 
     void Start()
     {
         time = 1;
-        check = false;
+        keyShown = false;
 
         key.SetActive(false);
     }
@@ -21,14 +21,14 @@ public class EnemyManagerWithKey : MonoBehaviour
     {
         time -= Time.deltaTime;
 
-        // Polls about every 0.9 seconds. Once no whatTag objects remain, the key appears and check
-        // stops further polling.
-        if (time < 0.1f && !check)
+        // Polls about every 0.9 seconds. Once no whatTag objects remain, the key appears and
+        // keyShown stops further polling.
+        if (time < 0.1f && !keyShown)
         {
             time = 1;
             if (GameObject.FindGameObjectsWithTag(whatTag).Length < 1)
             {
-                check = true;
+                keyShown = true;
                 key.SetActive(true);
 
             }

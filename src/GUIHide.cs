@@ -8,10 +8,10 @@ public class GUIHide : MonoBehaviour
     void Start()
     {
         // Deactivates this object after time seconds of scaled time.
-        Invoke("Method", time);
+        Invoke("Hide", time);
     }
 
-    void Method()
+    void Hide()
     {
         gameObject.SetActive(false);
     }

@@ -3,27 +3,27 @@ using UnityEngine;
 public class KeyPicked : MonoBehaviour
 {
 
-    bool check;
+    bool picked;
 
     // Use this for initialization
     void Start()
     {
-        check = false;
+        picked = false;
     }
 
-    void Method()
+    void ShowSuccess()
     {
         GameObject.FindGameObjectWithTag("Canvas").GetComponent<UIScript>().Dia_Success();
     }
 
     void OnTriggerEnter(Collider other)
     {
-        // The first player contact schedules success 1 second later. check stops later contacts
+        // The first player contact schedules success 1 second later. picked stops later contacts
         // from queueing more.
-        if (other.transform.root.tag == "Player" && !check)
+        if (other.transform.root.tag == "Player" && !picked)
         {
-            check = true;
-            Invoke("Method", 1f);
+            picked = true;
+            Invoke("ShowSuccess", 1f);
         }
     }
 
