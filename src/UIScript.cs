@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Per-scene mission controller. It picks the time limit and score from the scene's build index,
+/// Per-scene mission controller. It picks the time limit and reward from the scene's build index,
 /// counts down, and shows the success, fail and pause dialogs.
 /// </summary>
 public class UIScript : MonoBehaviour
